@@ -57,4 +57,10 @@ public class ShipTank : MonoBehaviour
         // destroyed.
         StartCoroutine("CheckAnimations");
     }
+
+    // A kick to the view that decays each frame.
+    void ShakeScreen()
+    {
+        GameManager._instance.mainHelicopter.GetComponentInChildren<RotationController>().Stun(5f);
+    }
 }

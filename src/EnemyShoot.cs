@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnemyShoot : MonoBehaviour
+{
+    public void Shoot()
+    {
+        GetComponent<AudioSource>().Play();
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class HUD : MonoBehaviour
+{
+    public static HUD _instance;
+    public GameObject bloodSplatter;
+    public int health = 10;
+    public float splatterFadeTime = 1f;
+
+    void Start()
+    {
+        _instance = this;
+        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(0, 0, false);
+    }
+
+    public void HurtPlayer(int damage)
+    {
+        health -= damage;
+        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(1, 0, false);
+        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(0, splatterFadeTime, false);
+        if (health <= 0)
+        {
+            SceneManager.LoadScene("LevelFailed");
+        }
+    }
+}
