@@ -18,6 +18,7 @@ public class Host
     {
         PlayerPrefs.values.Clear();
         Time.timeScale = 1;
+        Time.time = 0;
         Constant.instance = new Constant { channel = channel };
         Engine.buildScene = Build;
         Run("load Menu");

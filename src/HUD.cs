@@ -7,7 +7,6 @@ public class HUD : MonoBehaviour
     public static HUD _instance;
     public GameObject bloodSplatter;
     public int health = 10;
-    public float splatterFadeTime = 1f;
 
     void Start()
     {
@@ -19,7 +18,7 @@ public class HUD : MonoBehaviour
     {
         health -= damage;
         bloodSplatter.GetComponent<Image>().CrossFadeAlpha(1, 0, false);
-        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(0, splatterFadeTime, false);
+        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(0, 1f, false);
         if (health <= 0)
         {
             SceneManager.LoadScene("LevelFailed");

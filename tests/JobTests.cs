@@ -192,7 +192,7 @@ public class JobTests : HostTest
     {
         Start("load Level1");
         Assert.Equal(1, Shots);
-        Run("alert", "wait 1.55");
+        Run("alert", "wait 1.6");
         Assert.Equal(2, Shots);
         Assert.NotEqual(0, View.transform.localRotation.x);
     }
