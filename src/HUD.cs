@@ -17,8 +17,9 @@ public class HUD : MonoBehaviour
     public void HurtPlayer(int damage)
     {
         health -= damage;
-        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(1, 0, false);
-        bloodSplatter.GetComponent<Image>().CrossFadeAlpha(0, 1f, false);
+        Image splatter = bloodSplatter.GetComponent<Image>();
+        splatter.CrossFadeAlpha(1, 0, false);
+        splatter.CrossFadeAlpha(0, 1f, false);
         if (health <= 0)
         {
             SceneManager.LoadScene("LevelFailed");

@@ -107,8 +107,9 @@ namespace UnityEngine
             if (enabled) Send("OnEnable");
         }
 
-        internal void Send(string message) =>
-            GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+        MethodInfo Method(string name) => GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
+        internal void Send(string message) => Method(message)?.Invoke(this, null);
 
         public static void print(object message) => Console.WriteLine(message);
 
@@ -120,8 +121,7 @@ namespace UnityEngine
             Send(methodName);
         }
 
-        public void StartCoroutine(string methodName) => Engine.Run(this, methodName, (IEnumerator)
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+        public void StartCoroutine(string methodName) => Engine.Run(this, methodName, (IEnumerator)Method(methodName).Invoke(this, null));
 
         public void StopCoroutine(string methodName)
         {
@@ -283,16 +283,18 @@ namespace UnityEngine
             if (SceneManagement.SceneManager.next is string scene)
             {
                 SceneManagement.SceneManager.next = null;
-                foreach (var o in objects.Where(o => o.parent == null && o.activeSelf).ToArray()) o.Deactivate();
+                foreach (var o in ActiveRoots()) o.Deactivate();
                 objects.Clear();
                 routines.Clear();
                 SceneManagement.SceneManager.active = scene;
                 building = true;
                 buildScene(scene);
                 building = false;
-                foreach (var o in objects.Where(o => o.parent == null && o.activeSelf).ToArray()) o.Activate();
+                foreach (var o in ActiveRoots()) o.Activate();
             }
         }
+
+        static GameObject[] ActiveRoots() => objects.Where(o => o.parent == null && o.activeSelf).ToArray();
     }
 }
 
