@@ -209,16 +209,15 @@ public class RotationController : MonoBehaviour
     }
 		
 	/// <summary>
-	/// Out-of-range values jump to ±360 and are then clamped to min/max. With the defaults, a Y
-	/// past clamYMax lands on 60, not on clamYMax.
+	/// Out-of-range values stop at the clam limits and are then clamped to min/max.
 	/// </summary>
 	static float ClampAngleY(float angle, float min, float max,float clamYMin,float clamYMax)
 	{
 		if (angle < clamYMin) {
-			angle = -360f;
+			angle = clamYMin;
 		}
 		if (angle > clamYMax) {
-			angle = 360f;
+			angle = clamYMax;
 		}
 		return Mathf.Clamp(angle, min, max);
 	}

@@ -158,6 +158,11 @@ public class JobTests : HostTest
         Assert.Equal(6, Yaw, 1);
         Run("aim 100 0", "wait 1");
         Assert.Equal(15, Yaw, 1);
+        // A pitch limit below 60 holds the view at the limit, and input brings it back from there.
+        Start("load Level1");
+        View.clamYMax = 20;
+        Run("aim 0 100", "wait 1", "aim 0 -5", "wait 2");
+        Assert.Equal(14, -2 * MathF.Asin(View.transform.localRotation.x) * 180 / MathF.PI, 0);
     }
 
     [Fact]
